@@ -128,6 +128,16 @@ namespace BRIRIBEX.Trac.Forms
                 comboBoxSeverity.Items.Add( tmp );
             }
 
+            // A second Initialize (create and next) lays the custom fields out anew in place of
+            // the ones already there, so the form grows only for rows it did not have.
+            int laidOutFields = CustomField.Count;
+            foreach( TicketCustomField old in CustomField )
+            {
+                tabPageTicketBaseInfo.Controls.Remove( old.Caption );
+                tabPageTicketBaseInfo.Controls.Remove( old.ValueControl );
+            }
+            CustomField.Clear();
+
             foreach( XmlRpcStruct field in TicketFields )
             {
                 string name = field["name"].ToString();
@@ -186,7 +196,7 @@ namespace BRIRIBEX.Trac.Forms
 
                     // The form grows only when a field starts a new left-hand row. The right-hand
                     // field shares the height added for its partner.
-                    if( col == 0 )
+                    if( col == 0 && CustomField.Count > laidOutFields )
                     {
                         this.Height               += commonha;
                         tabControlTicketInformation.Height += commonha;
