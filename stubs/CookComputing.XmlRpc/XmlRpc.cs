@@ -28,6 +28,7 @@ namespace CookComputing.XmlRpc {
     public class XmlRpcStruct : Hashtable {
     }
 
+    [Serializable]
     public class XmlRpcFaultException : Exception {
         public XmlRpcFaultException(int faultCode, string faultString) : base(faultString) {
             FaultCode = faultCode;

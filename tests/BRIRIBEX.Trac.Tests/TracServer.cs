@@ -137,7 +137,7 @@ namespace BRIRIBEX.Trac.Tests
 		{
 			for( var type = o.GetType(); type != null; type = type.BaseType )
 			{
-				var field = type.GetField( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public );
+				var field = type.GetField( name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic );
 				if( field != null )
 				{
 					return ( T ) field.GetValue( o );

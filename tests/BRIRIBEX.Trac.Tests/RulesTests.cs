@@ -1,0 +1,40 @@
+using CookComputing.XmlRpc;
+using System.Linq;
+using Xunit;
+
+namespace BRIRIBEX.Trac.Tests
+{
+	[Collection( "trac" )]
+	public class RulesTests
+	{
+		static XmlRpcAttributes Field( string name )
+		{
+			return new XmlRpcAttributes( Ticket.GetTicketFields().Single( f => ( string ) f[ "name" ] == name ) );
+		}
+
+		[Fact]
+		public void AttributesGiveOptionsAsStringsAndNothingForAMissingMember()
+		{
+			Assert.Equal( new[] { "Windows", "Linux", "macOS" }, Field( "platform" ).Get<string[]>( "options" ) );
+			Assert.Null( Field( "customer" ).Get<string[]>( "options" ) );
+			Assert.Equal( 1, Field( "customer" ).Get<int>( "order" ) );
+		}
+
+		[Fact]
+		public void TicketFieldsReadAsTextIncludingDatesAndMissingFields()
+		{
+			var ticket = new Ticket { Summary = "fields", Description = "" };
+			ticket.Create();
+			ticket = Ticket.Query( "" ).Single( t => t.ID == ticket.ID );
+			Assert.Equal( ticket.ModifiedTime.ToString(), ticket.GetField<string>( "changetime" ) );
+			Assert.Null( ticket.GetField<string>( "no_such_field" ) );
+		}
+
+		[Fact]
+		public void AFaultFromTheServerIsThrown()
+		{
+			var fault = Assert.Throws<XmlRpcFaultException>( () => new Component( "no such component" ) );
+			Assert.Equal( 404, fault.FaultCode );
+		}
+	}
+}
