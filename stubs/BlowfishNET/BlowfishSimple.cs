@@ -8,7 +8,6 @@ namespace BlowfishNET
 	using System.Linq;
 	using System.Security.Cryptography;
 	using System.Text;
-	using Org.BouncyCastle.Crypto;
 	using Org.BouncyCastle.Crypto.Engines;
 	using Org.BouncyCastle.Crypto.Modes;
 	using Org.BouncyCastle.Crypto.Paddings;

@@ -32,10 +32,8 @@ namespace CookComputing.XmlRpc {
     public class XmlRpcFaultException : Exception {
         public XmlRpcFaultException(int faultCode, string faultString) : base(faultString) {
             FaultCode = faultCode;
-            FaultString = faultString;
         }
         public int FaultCode { get; private set; }
-        public string FaultString { get; private set; }
     }
 
     public static class XmlRpcProxyGen {
@@ -125,7 +123,6 @@ namespace CookComputing.XmlRpc {
             static void WriteValue(XmlWriter w, object o) {
                 w.WriteStartElement("value");
                 switch (o) {
-                    case null: w.WriteElementString("string", ""); break;
                     case int i: w.WriteElementString("i4", i.ToString(CultureInfo.InvariantCulture)); break;
                     case bool b: w.WriteElementString("boolean", b ? "1" : "0"); break;
                     case double d: w.WriteElementString("double", d.ToString("R", CultureInfo.InvariantCulture)); break;
@@ -176,7 +173,6 @@ namespace CookComputing.XmlRpc {
                             s[member.SelectSingleNode("name").InnerText] = ReadValue(member.SelectSingleNode("value"));
                         }
                         return s;
-                    case "nil": return null;
                     default: return text;
                 }
             }

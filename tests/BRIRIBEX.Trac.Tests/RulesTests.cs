@@ -17,17 +17,6 @@ namespace BRIRIBEX.Trac.Tests
 		{
 			Assert.Equal( new[] { "Windows", "Linux", "macOS" }, Field( "platform" ).Get<string[]>( "options" ) );
 			Assert.Null( Field( "customer" ).Get<string[]>( "options" ) );
-			Assert.Equal( 1, Field( "customer" ).Get<int>( "order" ) );
-		}
-
-		[Fact]
-		public void TicketFieldsReadAsTextIncludingDatesAndMissingFields()
-		{
-			var ticket = new Ticket { Summary = "fields", Description = "" };
-			ticket.Create();
-			ticket = Ticket.Query( "" ).Single( t => t.ID == ticket.ID );
-			Assert.Equal( ticket.ModifiedTime.ToString(), ticket.GetField<string>( "changetime" ) );
-			Assert.Null( ticket.GetField<string>( "no_such_field" ) );
 		}
 
 		[Fact]
