@@ -35,7 +35,7 @@ READ_ONLY = ('id', 'time', 'changetime')
 
 
 def now():
-    return datetime.datetime.utcnow().replace(microsecond=0)
+    return datetime.datetime.now(datetime.timezone.utc).replace(microsecond=0, tzinfo=None)
 
 
 class TracStub:
@@ -108,7 +108,7 @@ class TracStub:
             raise Fault(404, 'Component "%s" does not exist.' % name)
         return {'name': name, 'owner': self.components[name], 'description': ''}
 
-    def ticket_create(self, summary, description, attributes={}, notify=False):
+    def ticket_create(self, summary, description, attributes):
         values = {name: '' for name, _, kind in STANDARD_FIELDS if kind != 'time'}
         values.update(self.defaults)
         values.update({field['name']: field['value'] for field in self.custom})
@@ -130,7 +130,7 @@ class TracStub:
         values = dict(ticket['values'], time=ticket['time'], changetime=ticket['changetime'])
         return [ticket_id, ticket['time'], ticket['changetime'], values]
 
-    def ticket_update(self, ticket_id, comment, attributes={}, notify=False):
+    def ticket_update(self, ticket_id, comment, attributes):
         ticket = self._ticket(ticket_id)
         changed = now()
         for name, value in attributes.items():
@@ -143,10 +143,10 @@ class TracStub:
         ticket['changetime'] = changed
         return self.ticket_get(ticket_id)
 
-    def ticket_changeLog(self, ticket_id, when=0):
+    def ticket_changeLog(self, ticket_id):
         return self._ticket(ticket_id)['log']
 
-    def ticket_query(self, qstr='status!=closed'):
+    def ticket_query(self, qstr):
         conditions = [re.match(r'(\w+)(!?=)(.*)', part) for part in qstr.split('&')]
         conditions = [c.groups() for c in conditions if c and c.group(1) in self._field_names()]
         return [ticket_id for ticket_id, ticket in sorted(self.tickets.items())
