@@ -70,12 +70,12 @@ namespace BRIRIBEX.Trac.Tests
 		void Show( Form form, Queue<Func<bool>> steps )
 		{
 			ExceptionDispatchInfo error = null;
-			bool busy = false;
 			var deadline = DateTime.Now.AddSeconds( 30 );
 			using( var boxes = new Timer { Interval = 50 } )
 			using( var timer = new Timer { Interval = 50 } )
 			{
-				// A step that opens a message box waits inside it: the other timer closes it.
+				// A step that opens a message box waits inside it (a timer does not tick again while
+				// its handler runs): the other timer closes it.
 				boxes.Tick += ( s, e ) =>
 				{
 					foreach( var box in Application.OpenForms.Cast<Form>().Where( f => f.GetType().Name == "MessageBoxForm" ).ToList() )
@@ -86,11 +86,10 @@ namespace BRIRIBEX.Trac.Tests
 				};
 				timer.Tick += ( s, e ) =>
 				{
-					if( busy || !form.Visible )
+					if( !form.Visible )
 					{
 						return;
 					}
-					busy = true;
 					try
 					{
 						if( steps.Count == 0 )
@@ -110,10 +109,6 @@ namespace BRIRIBEX.Trac.Tests
 					{
 						error = ExceptionDispatchInfo.Capture( ex );
 						steps.Clear();
-					}
-					finally
-					{
-						busy = false;
 					}
 				};
 				boxes.Start();
