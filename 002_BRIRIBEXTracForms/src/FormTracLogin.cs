@@ -52,7 +52,6 @@ namespace BRIRIBEX.Trac.Forms
 		{
 			try
 			{
-				this.Close();
 			}
 			catch( Exception ex )
 			{

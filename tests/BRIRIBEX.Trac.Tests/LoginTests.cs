@@ -32,10 +32,13 @@ namespace BRIRIBEX.Trac.Tests
 		[Fact]
 		public void OkWithoutAProjectNameKeepsTheDialogOpen()
 		{
-			var driver = this.Press( "buttonOK", "admin", "admin", "", out var form );
+			var form = new FormTracLogin( new TracAccount( this.Server.Url, "admin", "admin", "" ) );
+			var driver = Driver.Run( form, Driver.Click( form, "buttonOK" ),
+				() => { Driver.Get<TextBox>( form, "textBoxProjectName" ).Text = "project"; return true; },
+				Driver.Click( form, "buttonOK" ) );
 			Assert.Equal( new[] { "プロジェクト名を入力してください" }, driver.Messages );
-			Assert.Equal( DialogResult.Cancel, driver.Result );
-			Assert.Null( form.Account );
+			Assert.Equal( DialogResult.OK, driver.Result );
+			Assert.Equal( "project", form.Account.ProjectName );
 		}
 
 		[Fact]
