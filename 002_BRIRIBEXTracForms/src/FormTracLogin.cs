@@ -48,17 +48,6 @@ namespace BRIRIBEX.Trac.Forms
 			}
 		}
 		//--------------------------------------------------------------
-		private void buttonOK_Click( object sender, EventArgs e )
-		{
-			try
-			{
-			}
-			catch( Exception ex )
-			{
-				MessageBox.Show( ex.Message, "アカウント設定", MessageBoxButtons.OK, MessageBoxIcon.Error );
-			}
-		}
-		//--------------------------------------------------------------
 		private void button1_Click( object sender, EventArgs e )
 		{
 			try
@@ -199,7 +188,6 @@ namespace BRIRIBEX.Trac.Forms
 			this.buttonOK.TabIndex = 8;
 			this.buttonOK.Text = "OK(&O)";
 			this.buttonOK.UseVisualStyleBackColor = true;
-			this.buttonOK.Click += new System.EventHandler( this.buttonOK_Click );
 			// 
 			// serverUrl
 			// 
