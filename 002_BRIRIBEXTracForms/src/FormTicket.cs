@@ -430,7 +430,8 @@ namespace BRIRIBEX.Trac.Forms
                 CreateTicket();
 
                 // After a successful save, the fields are reset so the next ticket can be entered
-                // without closing the dialog.
+                // without closing the dialog, and it is created from a Ticket of its own.
+                NewTicket = new Ticket();
                 Initialize();
             }
             catch( Exception ex )
@@ -447,7 +448,7 @@ namespace BRIRIBEX.Trac.Forms
 
         private void comboBoxComponent_SelectedIndexChanged( object sender, EventArgs e )
         {
-            SetOwner( comboBoxComponent.SelectedItem.ToString() );
+            SetOwner( comboBoxComponent.SelectedItem as string );
 
         }
 
@@ -509,8 +510,7 @@ namespace BRIRIBEX.Trac.Forms
             try
             {
                 // This runs off the UI thread, so it only stores results in fields. All control
-                // updates wait for RunWorkerCompleted. If any call throws, the remaining arrays
-                // keep their earlier values.
+                // updates wait for RunWorkerCompleted, which shows the error if any call throws.
                 TicketFields            = Ticket.GetTicketFields();
                 AllTicketTypeNames      = TracNameAndValueField<ITicketType>.GetAll();
                 AllPriorityNames        = TracNameAndValueField<IPriority>.GetAll();
@@ -526,7 +526,10 @@ namespace BRIRIBEX.Trac.Forms
                     ChangeLogs              = NewTicket.ChangeLog();
                 }
             }
-            catch {}
+            catch( Exception ex )
+            {
+                e.Result = ex;
+            }
         }
 
         private void backgroundWorker_RunWorkerCompleted( object sender, System.ComponentModel.RunWorkerCompletedEventArgs e )
@@ -536,6 +539,10 @@ namespace BRIRIBEX.Trac.Forms
                 // Initialize must run before UpdateEditTicket. The edit values are selected by
                 // looking them up in the combo items that Initialize fills, and the custom fields
                 // must exist before their values can be set.
+                if( e.Result is Exception )
+                {
+                    throw ( Exception ) e.Result;
+                }
                 Initialize();
 
                 if( !IsCreate )
@@ -561,13 +568,14 @@ namespace BRIRIBEX.Trac.Forms
         {
             if( listViewChangeLog.SelectedItems.Count != 0 )
             {
-                // The group index is the key that UpdateChangeLog used in Commnet. The text is
-                // converted back to \r\n because the multiline TextBox needs it to show line
-                // breaks.
+                // The group index is the key that UpdateChangeLog used in Commnet; a group without
+                // a comment shows none. The text is converted back to \r\n because the multiline
+                // TextBox needs it to show line breaks.
                 int index = listViewChangeLog.Groups.IndexOf( listViewChangeLog.SelectedItems[0].Group );
+                string comment;
                 if( index != -1 )
                 {
-                    textBoxComment.Text = Commnet[index].Replace("\n", "\r\n");
+                    textBoxComment.Text = Commnet.TryGetValue( index, out comment ) ? comment.Replace("\n", "\r\n") : "";
                 }
             }
         }

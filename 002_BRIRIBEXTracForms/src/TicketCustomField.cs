@@ -147,6 +147,7 @@ namespace BRIRIBEX.Trac.Forms
 						AcceptsReturn = true,
 						Multiline = true,
 						ScrollBars = ScrollBars.Both,
+						Text = this.Attributes.Get<string>( "value" ),
 					};
 			}
 			throw new ArgumentException();

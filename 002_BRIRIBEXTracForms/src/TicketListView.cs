@@ -34,7 +34,7 @@ namespace BRIRIBEX.Trac.Forms
 		const int LVM_GETHEADER = 0x1000 + 31;
 		
 		static CookComputing.XmlRpc.XmlRpcStruct[] TicketFields = null;
-		static List<Ticket> Tickets = new List<Ticket>();
+		List<Ticket> Tickets = new List<Ticket>();
 		static ListViewColumnParams columnParams = new ListViewColumnParams();
 		static List<TicketListView> instances = new List<TicketListView>();
 		static List<ColumnHeader> columnHeaders = new List<ColumnHeader>();
@@ -150,7 +150,10 @@ namespace BRIRIBEX.Trac.Forms
 			//コンテキストメニューリセット
 			columnParams.ProjectName = ProjectName;
 			//テーブルリセット
-			Tickets.Clear();
+			foreach( var item in instances )
+			{
+				item.Tickets.Clear();
+			}
 			UpdateTicketColumn();
 		}
 
@@ -391,6 +394,7 @@ namespace BRIRIBEX.Trac.Forms
 		protected override void Dispose( bool disposing )
 		{
 			this.ReleaseColumnMenu();
+			instances.Remove( this );
 			if( disposing && ( this.components != null ) )
 			{
 				this.components.Dispose();

@@ -84,13 +84,14 @@ namespace BRIRIBEX.Trac.Tests
 			var form = new FormTicket( "project" );
 			var summary = "next " + Guid.NewGuid();
 			int height = 0, controls = 0;
+			Ticket first = null;
 			var driver = Driver.Run( form, Loaded( form ),
-				() => { height = form.Height; controls = Control<TabPage>( form, "tabPageTicketBaseInfo" ).Controls.Count; return true; },
+				() => { height = form.Height; controls = Control<TabPage>( form, "tabPageTicketBaseInfo" ).Controls.Count; first = form.NewTicket; return true; },
 				Enter( form, summary + " 1", "first", "Windows" ), Driver.Click( form, "buttonCreateNext" ),
 				() =>
 				{
 					Assert.Equal( "", Control<TextBox>( form, "textBoxSummary" ).Text );
-					Assert.Equal( new[] { "", "0", "Linux", "Firefox" }, new[] { "customer", "billable", "platform", "browser" }.Select( n => Custom( form ).Single( c => c.Name == n ).Value ) );
+					Assert.Equal( new[] { "", "0", "Linux", "Firefox", "Steps to reproduce:" }, new[] { "customer", "billable", "platform", "browser", "notes" }.Select( n => Custom( form ).Single( c => c.Name == n ).Value ) );
 					return true;
 				},
 				Enter( form, summary + " 2", "second", "macOS" ), Driver.Click( form, "buttonCreateNext" ),
@@ -103,6 +104,7 @@ namespace BRIRIBEX.Trac.Tests
 				} );
 
 			Assert.Equal( 2, driver.Messages.Count );
+			Assert.Equal( Find( summary + " 1" ).ID, first.ID );
 			Assert.Equal( new[] { "first", "Windows", "second", "macOS" }, new[] { Find( summary + " 1" ), Find( summary + " 2" ) }
 				.SelectMany( t => new[] { t.GetField<string>( "customer" ), t.GetField<string>( "platform" ) } ) );
 		}

@@ -37,6 +37,29 @@ namespace BRIRIBEX.Trac.Tests
 		}
 
 		[Fact]
+		public void EachViewKeepsItsOwnTicketsAndADisposedViewIsLeftOut()
+		{
+			var summary = "views " + Guid.NewGuid();
+			new Ticket { Summary = summary + " 1", Description = "" }.Create();
+			new Ticket { Summary = summary + " 2", Description = "" }.Create();
+			var first = new TicketListView();
+			var second = new TicketListView();
+			var disposed = new TicketListView();
+			disposed.Dispose();
+			TicketListView.ChangeProject( summary );
+			first.Add( Ticket.Query( "summary=" + summary + " 1" ).Single() );
+			var ticket = Ticket.Query( "summary=" + summary + " 2" ).Single();
+			second.Add( ticket );
+			first.Clear();
+			var menu = Driver.Get<ContextMenuStrip>( first, "columnContextMenuStrip" );
+			( ( ToolStripMenuItem ) menu.Items[ "keywords" ] ).PerformClick();
+
+			Assert.Empty( first.Items );
+			Assert.Equal( new[] { ticket.ID.ToString() }, second.Items.Cast<ListViewItem>().Select( i => i.SubItems[ 1 ].Text ) );
+			Assert.Empty( disposed.Columns );
+		}
+
+		[Fact]
 		public void ColumnSettingsAreSavedAndLoadedPerProject()
 		{
 			var path = Path.GetTempFileName();
