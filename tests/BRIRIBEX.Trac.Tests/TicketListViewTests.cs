@@ -39,16 +39,16 @@ namespace BRIRIBEX.Trac.Tests
 		[Fact]
 		public void EachViewKeepsItsOwnTicketsAndADisposedViewIsLeftOut()
 		{
-			var summary = "views " + Guid.NewGuid();
-			new Ticket { Summary = summary + " 1", Description = "" }.Create();
-			new Ticket { Summary = summary + " 2", Description = "" }.Create();
+			var other = new Ticket { Summary = "view 1", Description = "" };
+			var ticket = new Ticket { Summary = "view 2", Description = "" };
+			other.Create();
+			ticket.Create();
 			var first = new TicketListView();
 			var second = new TicketListView();
 			var disposed = new TicketListView();
 			disposed.Dispose();
-			TicketListView.ChangeProject( summary );
-			first.Add( Ticket.Query( "summary=" + summary + " 1" ).Single() );
-			var ticket = Ticket.Query( "summary=" + summary + " 2" ).Single();
+			TicketListView.ChangeProject( "views " + Guid.NewGuid() );
+			first.Add( other );
 			second.Add( ticket );
 			first.Clear();
 			var menu = Driver.Get<ContextMenuStrip>( first, "columnContextMenuStrip" );
