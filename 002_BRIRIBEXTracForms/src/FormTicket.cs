@@ -310,9 +310,9 @@ namespace BRIRIBEX.Trac.Forms
                 if( log.Name == "comment" )
                 {
                     // A comment is not listed as a row. It is stored under the index of its
-                    // timestamp group, and listViewChangeLog_SelectedIndexChanged looks it up by
-                    // that same group index.
-                    Commnet.Add( index , log.After );
+                    // timestamp group, after any comment already in that group, and
+                    // listViewChangeLog_SelectedIndexChanged looks it up by that same group index.
+                    Commnet[index] = Commnet.ContainsKey( index ) ? Commnet[index] + "\n" + log.After : log.After;
                 }
                 else
                 {

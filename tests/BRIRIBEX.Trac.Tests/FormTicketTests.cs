@@ -118,7 +118,10 @@ namespace BRIRIBEX.Trac.Tests
 			created.Create();
 			var ticket = Find( summary );
 			ticket.Keywords = "changed";
+			// Two updates within one second: the history shows them as one group with both comments.
+			System.Threading.Thread.Sleep( 1000 - DateTime.UtcNow.Millisecond );
 			ticket.Update( "the first change" );
+			ticket.Update( "and a second" );
 
 			var form = new FormTicket( Find( summary ), "project" );
 			var log = Control<ListView>( form, "listViewChangeLog" );
@@ -132,12 +135,13 @@ namespace BRIRIBEX.Trac.Tests
 				Assert.Equal( new[] { "keywords", "", "changed" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select( s => s.Text ) );
 				Control<TabControl>( form, "tabControlTicketInformation" ).SelectedIndex = 1;
 				row.Selected = true;
-				Assert.Equal( "the first change", Control<TextBox>( form, "textBoxComment" ).Text );
+				Assert.Equal( "the first change\r\nand a second", Control<TextBox>( form, "textBoxComment" ).Text );
 				Control<TextBox>( form, "textBoxSummary" ).Text = summary + " edited";
 				return true;
 			}, Driver.Click( form, "buttonCreate" ) );
 
 			Assert.Equal( DialogResult.OK, driver.Result );
+			Assert.Equal( new[] { "チケットが更新されました\nID : " + ticket.ID }, driver.Messages );
 			Assert.Equal( "changed", Find( summary + " edited" ).Keywords );
 		}
 
