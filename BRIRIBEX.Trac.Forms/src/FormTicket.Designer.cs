@@ -55,7 +55,7 @@ namespace BRIRIBEX.Trac.Forms
             this.label15 = new System.Windows.Forms.Label();
             this.comboBoxPriority = new System.Windows.Forms.ComboBox();
             this.buttonCreateNext = new System.Windows.Forms.Button();
-            this.tabControlDiscription = new System.Windows.Forms.TabControl();
+            this.tabControlDescription = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.webBrowserPreview = new System.Windows.Forms.WebBrowser();
@@ -72,7 +72,7 @@ namespace BRIRIBEX.Trac.Forms
             this.labelCreateDate = new System.Windows.Forms.Label();
             this.label13 = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
-            this.tabControlDiscription.SuspendLayout();
+            this.tabControlDescription.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
             this.tabControlTicketInformation.SuspendLayout();
@@ -318,16 +318,16 @@ namespace BRIRIBEX.Trac.Forms
             this.buttonCreateNext.UseVisualStyleBackColor = true;
             this.buttonCreateNext.Click += new System.EventHandler( this.buttonCreateNext_Click );
             // 
-            // tabControlDiscription
+            // tabControlDescription
             // 
-            this.tabControlDiscription.Controls.Add( this.tabPage1 );
-            this.tabControlDiscription.Controls.Add( this.tabPage2 );
-            this.tabControlDiscription.Location = new System.Drawing.Point( 105 , 87 );
-            this.tabControlDiscription.Name = "tabControlDiscription";
-            this.tabControlDiscription.SelectedIndex = 0;
-            this.tabControlDiscription.Size = new System.Drawing.Size( 435 , 208 );
-            this.tabControlDiscription.TabIndex = 30;
-            this.tabControlDiscription.SelectedIndexChanged += new System.EventHandler( this.tabControlDiscription_SelectedIndexChanged );
+            this.tabControlDescription.Controls.Add( this.tabPage1 );
+            this.tabControlDescription.Controls.Add( this.tabPage2 );
+            this.tabControlDescription.Location = new System.Drawing.Point( 105 , 87 );
+            this.tabControlDescription.Name = "tabControlDescription";
+            this.tabControlDescription.SelectedIndex = 0;
+            this.tabControlDescription.Size = new System.Drawing.Size( 435 , 208 );
+            this.tabControlDescription.TabIndex = 30;
+            this.tabControlDescription.SelectedIndexChanged += new System.EventHandler( this.tabControlDescription_SelectedIndexChanged );
             // 
             // tabPage1
             // 
@@ -378,7 +378,7 @@ namespace BRIRIBEX.Trac.Forms
             // tabPageTicketBaseInfo
             // 
             this.tabPageTicketBaseInfo.Controls.Add( this.label1 );
-            this.tabPageTicketBaseInfo.Controls.Add( this.tabControlDiscription );
+            this.tabPageTicketBaseInfo.Controls.Add( this.tabControlDescription );
             this.tabPageTicketBaseInfo.Controls.Add( this.textBoxSummary );
             this.tabPageTicketBaseInfo.Controls.Add( this.label2 );
             this.tabPageTicketBaseInfo.Controls.Add( this.textBoxReporter );
@@ -527,7 +527,7 @@ namespace BRIRIBEX.Trac.Forms
             this.Text = "チケットの作成";
             this.Load += new System.EventHandler( this.FormTicket_Load );
             this.Shown += new System.EventHandler( this.FormTicket_Shown );
-            this.tabControlDiscription.ResumeLayout( false );
+            this.tabControlDescription.ResumeLayout( false );
             this.tabPage1.ResumeLayout( false );
             this.tabPage1.PerformLayout();
             this.tabPage2.ResumeLayout( false );
@@ -569,7 +569,7 @@ namespace BRIRIBEX.Trac.Forms
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.ComboBox comboBoxPriority;
         private System.Windows.Forms.Button buttonCreateNext;
-        private System.Windows.Forms.TabControl tabControlDiscription;
+        private System.Windows.Forms.TabControl tabControlDescription;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.WebBrowser webBrowserPreview;

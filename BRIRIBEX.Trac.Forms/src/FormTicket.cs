@@ -31,7 +31,7 @@ namespace BRIRIBEX.Trac.Forms
         private bool IsCreate = true;
         private List<TicketChangeLog> ChangeLogs;
 
-        private Dictionary<int, string> Commnet = new Dictionary<int, string>();
+        private Dictionary<int, string> Comments = new Dictionary<int, string>();
 
 
         /// <summary>
@@ -77,10 +77,10 @@ namespace BRIRIBEX.Trac.Forms
         /// </summary>
         private void Initialize()
         {
-            Point[] cltn = { new Point(4  , 403),
-                             new Point(273, 403),};
-            Point[] valn = { new Point(105,400),
-                             new Point(379,400)};
+            Point[] captionLocations = { new Point(4  , 403),
+                                         new Point(273, 403),};
+            Point[] valueLocations = { new Point(105,400),
+                                       new Point(379,400)};
 
             textBoxSummary.Text         = "";
             textBoxDescription.Text     = "";
@@ -173,23 +173,21 @@ namespace BRIRIBEX.Trac.Forms
                 // カスタムフィールド
                 if( field.Contains( "custom" ) )
                 {
-                    int commonha = 25;
+                    int rowHeight = 25;
                     // Custom fields fill a two-column grid in the order they arrive. An even count
                     // goes to the left column and an odd count to the right, and each pair moves
-                    // down by commonha. For example, the third field (Count 2) gets col 0 and row
+                    // down by rowHeight. For example, the third field (Count 2) gets col 0 and row
                     // 25, so its caption lands at (4, 428) and its value at (105, 425).
                     int col = (CustomField.Count & 0x01) == 0 ? 0 : 1;
-                    int row = (CustomField.Count / 2) * commonha;
+                    int row = (CustomField.Count / 2) * rowHeight;
 
-                    XmlRpcAttributes tmp = new XmlRpcAttributes( field );
-                    TicketCustomField custom = new TicketCustomField( tmp );
+                    TicketCustomField custom = new TicketCustomField( new XmlRpcAttributes( field ) );
                     CustomField.Add( custom );
 
-                    // cltn holds the caption origins and valn the value-control origins, one per
-                    // column. Their X values line up with the built-in labels and combo boxes
-                    // above them.
-                    custom.Caption.Location   = new Point( cltn[col].X , cltn[col].Y + row );
-                    custom.ValueControl.Location = new Point( valn[col].X , valn[col].Y + row );
+                    // captionLocations and valueLocations hold one origin per column. Their X
+                    // values line up with the built-in labels and combo boxes above them.
+                    custom.Caption.Location   = new Point( captionLocations[col].X , captionLocations[col].Y + row );
+                    custom.ValueControl.Location = new Point( valueLocations[col].X , valueLocations[col].Y + row );
 
                     tabPageTicketBaseInfo.Controls.Add( custom.Caption );
                     tabPageTicketBaseInfo.Controls.Add( custom.ValueControl );
@@ -198,11 +196,11 @@ namespace BRIRIBEX.Trac.Forms
                     // field shares the height added for its partner.
                     if( col == 0 && CustomField.Count > laidOutFields )
                     {
-                        this.Height               += commonha;
-                        tabControlTicketInformation.Height += commonha;
-                        buttonCreateNext.Top      += commonha;
-                        buttonCreate.Top          += commonha;
-                        buttonCancel.Top          += commonha;
+                        this.Height               += rowHeight;
+                        tabControlTicketInformation.Height += rowHeight;
+                        buttonCreateNext.Top      += rowHeight;
+                        buttonCreate.Top          += rowHeight;
+                        buttonCancel.Top          += rowHeight;
                     }
 
                 }
@@ -312,7 +310,7 @@ namespace BRIRIBEX.Trac.Forms
                     // A comment is not listed as a row. It is stored under the index of its
                     // timestamp group, after any comment already in that group, and
                     // listViewChangeLog_SelectedIndexChanged looks it up by that same group index.
-                    Commnet[index] = Commnet.ContainsKey( index ) ? Commnet[index] + "\n" + log.After : log.After;
+                    Comments[index] = Comments.ContainsKey( index ) ? Comments[index] + "\n" + log.After : log.After;
                 }
                 else
                 {
@@ -473,7 +471,7 @@ namespace BRIRIBEX.Trac.Forms
         }
     
 
-        private void tabControlDiscription_SelectedIndexChanged( object sender, EventArgs e )
+        private void tabControlDescription_SelectedIndexChanged( object sender, EventArgs e )
         {
             TabControl tab = sender as TabControl;
             if( tab != null )
@@ -482,10 +480,9 @@ namespace BRIRIBEX.Trac.Forms
                 // selected, so it always reflects the current text.
                 if( tab.SelectedIndex == 1 )
                 {
-                    string DescriptionText = textBoxDescription.Text;
                     // The preview gets the same \n form that is saved, so it renders the text as
                     // it will be stored.
-                    webBrowserPreview.DocumentText = Wiki.WikiToHtml( DescriptionText.Replace( "\r\n" , "\n" ) );
+                    webBrowserPreview.DocumentText = Wiki.WikiToHtml( textBoxDescription.Text.Replace( "\r\n" , "\n" ) );
                 }
             }
         }
@@ -568,14 +565,14 @@ namespace BRIRIBEX.Trac.Forms
         {
             if( listViewChangeLog.SelectedItems.Count != 0 )
             {
-                // The group index is the key that UpdateChangeLog used in Commnet; a group without
+                // The group index is the key that UpdateChangeLog used in Comments; a group without
                 // a comment shows none. The text is converted back to \r\n because the multiline
                 // TextBox needs it to show line breaks.
                 int index = listViewChangeLog.Groups.IndexOf( listViewChangeLog.SelectedItems[0].Group );
                 string comment;
                 if( index != -1 )
                 {
-                    textBoxComment.Text = Commnet.TryGetValue( index, out comment ) ? comment.Replace("\n", "\r\n") : "";
+                    textBoxComment.Text = Comments.TryGetValue( index, out comment ) ? comment.Replace("\n", "\r\n") : "";
                 }
             }
         }

@@ -154,7 +154,7 @@ namespace BRIRIBEX.Trac.Tests
 			Driver.Run( form, Loaded( form ), () =>
 			{
 				Control<TextBox>( form, "textBoxDescription" ).Text = "= Title =\r\n'''bold''' text";
-				Control<TabControl>( form, "tabControlDiscription" ).SelectedIndex = 1;
+				Control<TabControl>( form, "tabControlDescription" ).SelectedIndex = 1;
 				Assert.Equal( "<h1>Title</h1>\n<p><strong>bold</strong> text</p>", preview.DocumentText );
 				return true;
 			} );
