@@ -48,7 +48,7 @@ namespace BRIRIBEX.Trac.Forms
 			}
 		}
 		//--------------------------------------------------------------
-		private void button1_Click( object sender, EventArgs e )
+		private void buttonCancel_Click( object sender, EventArgs e )
 		{
 			try
 			{
@@ -177,7 +177,7 @@ namespace BRIRIBEX.Trac.Forms
 			this.buttonCancel.TabIndex = 9;
 			this.buttonCancel.Text = "キャンセル(&C)";
 			this.buttonCancel.UseVisualStyleBackColor = true;
-			this.buttonCancel.Click += new System.EventHandler( this.button1_Click );
+			this.buttonCancel.Click += new System.EventHandler( this.buttonCancel_Click );
 			// 
 			// buttonOK
 			// 

@@ -33,7 +33,7 @@ namespace BRIRIBEX.Trac.Forms
 		const int WM_RBUTTONUP = 0x205;
 		const int LVM_GETHEADER = 0x1000 + 31;
 		
-		static CookComputing.XmlRpc.XmlRpcStruct[] TicketFields = null;
+		static XmlRpcStruct[] TicketFields = null;
 		List<Ticket> Tickets = new List<Ticket>();
 		static ListViewColumnParams columnParams = new ListViewColumnParams();
 		static List<TicketListView> instances = new List<TicketListView>();

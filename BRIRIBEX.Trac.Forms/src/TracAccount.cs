@@ -55,7 +55,7 @@ namespace BRIRIBEX.Trac.Forms
 		//--------------------------------------------------------------
 		public System.Collections.IEnumerator GetEnumerator()
 		{
-			return ( System.Collections.IEnumerator ) AccountList.GetEnumerator();
+			return AccountList.GetEnumerator();
 		}
 		//--------------------------------------------------------------
 		public void Add( TracAccount Account )
