@@ -17,7 +17,7 @@ namespace BRIRIBEX.Trac.Tests
 	/// </summary>
 	public class TracServer : IDisposable
 	{
-		public static readonly string Root = FindRoot( AppDomain.CurrentDomain.BaseDirectory );
+		public static readonly string Root = FindRoot( Path.GetDirectoryName( typeof( TracServer ).Assembly.Location ) );
 		readonly Process Process;
 		public readonly string Url;
 
